@@ -24,13 +24,17 @@ public class AntiVirusController : MonoBehaviour
     
     void Start()
     {
-        // Subscribed here but never removed, so a destroyed controller stays on the static
-        // delegate across scene loads.
+        // Subscribed here and removed in OnDestroy, so only the running scene's controller spawns.
         OnProgressFull += SpawnAntiVirus;
         cam = Camera.main;
         InitBoundingBorders();
         audioSource = GetComponent<AudioSource>();
         antiVirusProgressUI = FindObjectOfType<PowerUpUI>();
+    }
+
+    void OnDestroy()
+    {
+        OnProgressFull -= SpawnAntiVirus;
     }
 
     void SpawnAntiVirus()
