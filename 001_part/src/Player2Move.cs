@@ -36,15 +36,14 @@ public class Player2Move : MonoBehaviour
             RB.AddForce(Vector2.up * Speed);
         }
 
-        // This else pairs only with the down key, so velocity is zeroed whenever down is not held,
-        // even while other arrows push.
+        // The body stops only when no arrow is held.
         if (Input.GetKey(KeyCode.DownArrow))
         {
             Debug.Log("Testdown");
             RB.AddForce(Vector2.down * Speed);
         }
 
-        else
+        else if (!Input.GetKey(KeyCode.LeftArrow) && !Input.GetKey(KeyCode.RightArrow) && !Input.GetKey(KeyCode.UpArrow))
         {
             Debug.Log("Stops");
             GetComponent<Rigidbody2D>().velocity = Vector2.zero;

@@ -13,7 +13,7 @@ public class WinnerRevealText : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        CheckWinner();
     }
 
     /// <summary>
