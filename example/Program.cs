@@ -178,7 +178,7 @@ public static class Example
 
     static bool Number(string text, out float value) => float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 
-    static int Tiles(int side) => Engine.objects.Count(o => o.GetComponent<HexScript>()?.hexSide == side);
+    public static int Tiles(int side) => Engine.objects.Count(o => o.GetComponent<HexScript>()?.hexSide == side);
 
     static string Position(Vector3 position) => string.Format(CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00})", position.x, position.y);
 }
