@@ -81,9 +81,9 @@ namespace UnityEngine
                     overlapping.Add((a, b));
                     if (touching.Contains((a, b)))
                         continue;
-                    foreach (MonoBehaviour behaviour in Behaviours(new List<GameObject> { a.gameObject }))
+                    foreach (MonoBehaviour behaviour in Behaviours(new[] { a.gameObject }))
                         Send(behaviour, "OnTriggerEnter2D", b);
-                    foreach (MonoBehaviour behaviour in Behaviours(new List<GameObject> { b.gameObject }))
+                    foreach (MonoBehaviour behaviour in Behaviours(new[] { b.gameObject }))
                         Send(behaviour, "OnTriggerEnter2D", a);
                 }
             touching = overlapping;
@@ -117,7 +117,7 @@ namespace UnityEngine
         /// <summary>
         /// Enabled behaviours of objects not yet destroyed, checked as they are reached.
         /// </summary>
-        static IEnumerable<MonoBehaviour> Behaviours(List<GameObject> from)
+        static IEnumerable<MonoBehaviour> Behaviours(IEnumerable<GameObject> from)
         {
             return from.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled && !b.gameObject.destroyed);
         }
