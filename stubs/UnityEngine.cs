@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject source = Owner(original);
             GameObject copy = source.Copy();
             return original is GameObject ? (T)(Object)copy : (T)(Object)copy.components[source.components.IndexOf((Component)(Object)original)];
         }
@@ -20,9 +20,11 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original);
-            (copy as GameObject ?? ((Component)(Object)copy).gameObject).transform.position = position;
+            Owner(copy).transform.position = position;
             return copy;
         }
+
+        static GameObject Owner(Object obj) => obj as GameObject ?? ((Component)obj).gameObject;
 
         public static void DestroyImmediate(GameObject obj)
         {
