@@ -73,12 +73,12 @@ public class GameTests
         Transform player1 = Game.player1.transform;
         Assert.Equal(5, player1.position.y, 2);
         PlayerMoveVariant move = player1.GetComponent<PlayerMoveVariant>();
-        move.currState = PlayerMoveVariant.PlayerMovementState.Paused;
+        move.SwitchMovementType("paused");
         Type("wait 0.5");
         Assert.Equal(5, player1.position.y, 2);
 
-        move.currState = PlayerMoveVariant.PlayerMovementState.Ball;
         move.SwitchMovementType("ball");
+        Assert.Equal(PlayerMoveVariant.PlayerMovementState.Ball, move.currState);
         Rigidbody2D body = player1.GetComponent<Rigidbody2D>();
         Assert.Equal(1, body.gravityScale);
         Type("axis Vertical1 0", "axis Horizontal1 1", "wait 0.1");
@@ -87,6 +87,7 @@ public class GameTests
         Assert.True(body.velocity.y > 0);
         move.SwitchMovementType("Normal");
         Assert.Equal(0, body.gravityScale);
+        Assert.Equal(PlayerMoveVariant.PlayerMovementState.Normal, move.currState);
     }
 
     [Fact]

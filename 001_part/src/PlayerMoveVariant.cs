@@ -53,15 +53,18 @@ public class PlayerMoveVariant : MonoBehaviour
         {
             case "Paused":
             case "paused":
+                currState = PlayerMovementState.Paused;
                 break;
             case "Ball":
             case "ball":
+                currState = PlayerMovementState.Ball;
                 rb.gravityScale = 1;
 
                 rb.WakeUp();
                 break;
             case "Normal":
             case "normal":
+                    currState = PlayerMovementState.Normal;
                     rb.gravityScale = 0;
                     rb.Sleep();
                 break;
