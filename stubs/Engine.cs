@@ -99,6 +99,11 @@ namespace UnityEngine
             Resume(routines.Count - 1);
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            routines.RemoveAll(r => r.owner == owner);
+        }
+
         /// <summary>
         /// Runs routine i to its next yield; false once it has ended and been removed.
         /// </summary>

@@ -115,6 +115,11 @@ namespace UnityEngine
         {
             Engine.StartCoroutine(this, routine);
         }
+
+        public void StopAllCoroutines()
+        {
+            Engine.StopCoroutines(this);
+        }
     }
 
     public class ScriptableObject : Object { }

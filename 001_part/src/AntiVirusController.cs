@@ -52,8 +52,8 @@ public class AntiVirusController : MonoBehaviour
         target.y = Random.Range(-2.5f, 2.5f);
         antiVirusIns.GetComponent<AntiVirus>().target = target;
         audioSource.PlayOneShot(audioSource.clip);
-        // Each spawn starts its own timer, so an earlier timer can destroy the newer hazard held
-        // in antiVirusIns.
+        // The replaced hazard's timer stops, so only the newest hazard's lifetime counts.
+        StopAllCoroutines();
         StartCoroutine(AntiVirusLifeTimer(antiVirusIns.GetComponent<AntiVirus>().lifeTimeSeconds));
     }
 

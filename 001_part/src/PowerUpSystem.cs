@@ -17,8 +17,13 @@ public class PowerUpSystem : MonoBehaviour
     void Start()
     {
         instance = this;
-        // Subscribed to a static delegate with no removal, so it survives this object.
+        // Subscribed here and removed in OnDestroy, so only the running scene's bar resets.
         AntiVirusController.OnProgressReset += ResetBar;
+    }
+
+    void OnDestroy()
+    {
+        AntiVirusController.OnProgressReset -= ResetBar;
     }
 
 
