@@ -101,19 +101,19 @@ public class AntiVirusController : MonoBehaviour
 
         float borderOffset = 0.5f;
 
-        Vector2 borderLeftPos = (Vector2) cam.ViewportToWorldPoint(new Vector2(0.0f, 0.5f));
+        Vector2 borderLeftPos = cam.ViewportToWorldPoint(new Vector2(0.0f, 0.5f));
         borderLeftPos.x = borderLeftPos.x - borderOffset;
         borderLeft.transform.position = borderLeftPos;
 
-        Vector2 borderRightPos = (Vector2) cam.ViewportToWorldPoint(new Vector2(1.0f, 0.5f));
+        Vector2 borderRightPos = cam.ViewportToWorldPoint(new Vector2(1.0f, 0.5f));
         borderRightPos.x = borderRightPos.x + borderOffset;
         borderRight.transform.position = borderRightPos;
 
-        Vector2 borderTopPos = (Vector2) cam.ViewportToWorldPoint(new Vector2(0.5f, 1.0f));
+        Vector2 borderTopPos = cam.ViewportToWorldPoint(new Vector2(0.5f, 1.0f));
         borderTopPos.y = borderTopPos.y + borderOffset;
         borderTop.transform.position = borderTopPos;
 
-        Vector2 borderBottomPos = (Vector2) cam.ViewportToWorldPoint(new Vector2(0.5f, 0.0f));
+        Vector2 borderBottomPos = cam.ViewportToWorldPoint(new Vector2(0.5f, 0.0f));
         borderBottomPos.y = borderBottomPos.y - borderOffset;
         borderBottom.transform.position = borderBottomPos;
     }
